@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no fields or methods; it only adds a menu entry.
+/// </summary>
+[AddComponentMenu("Renterix's Script/Parabolic")]
+public class Parabolic : MonoBehaviour
+{
+}
