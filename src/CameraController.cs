@@ -55,10 +55,9 @@ public class CameraController : MonoBehaviour {
 
 	// Move FOV and player height a step towards their targets 
 	public void ChangeFOVOnEffect (int newFOV, float newPlayerHeight) {
-		// Moves FOV a damped step toward newFOV each frame. Height always moves toward
-		// playerHeightOnEffect, whichever branch called it.
+		// Moves FOV and height a damped step toward newFOV and newPlayerHeight each frame.
 		camera.fov = Mathf.Lerp(camera.fov, newFOV, moveDamping * Time.deltaTime );
-		playerHeight = Mathf.Lerp(playerHeight, playerHeightOnEffect, moveDamping * Time.deltaTime );
+		playerHeight = Mathf.Lerp(playerHeight, newPlayerHeight, moveDamping * Time.deltaTime );
 	}
 
 	void Update () {

@@ -9,7 +9,7 @@ public class CandyStore : MonoBehaviour
 	{
 		// Integer Range excludes the upper bound, so rand is 0 or 1 and each store hides half the
 		// time.
-		rand = Random.Range(0, 2);
+		rand = UnityEngine.Random.Range(0, 2);
 		if (rand == 0)
 		{
 			base.gameObject.SetActive(false);

@@ -129,6 +129,32 @@ public class Constants : MonoBehaviour
 		COUNT,
 	}
 
+	/// <summary>
+	/// Slots of PlayerInfo.powerLevelIndex, in the order of PowerUps.
+	/// </summary>
+	public enum PowerProgress
+	{
+		Runner,
+		Shield,
+		Magnet,
+		Doubler,
+		Eagle,
+	}
+
+	/// <summary>
+	/// The runner power-up is the one that carries the player over a broken road.
+	/// </summary>
+	public enum PowerUpType
+	{
+		PATHSHIELD = (int)PowerUps.RUNNER,
+	}
+
+	public enum YesOrNo
+	{
+		NO = 0,
+		YES = 1,
+	}
+
 	public enum WorldType
 	{
 		NONE = -1,

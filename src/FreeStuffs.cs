@@ -26,7 +26,7 @@ public class FreeStuffs : UI
 		if(ThirdPartyAdsManager.bHasPlayedOutVideoAd)
 		{
 			ThirdPartyAdsManager.bHasPlayedOutVideoAd = false ;
-			AudioManager.Instance.SetGlobalVolume(1.0f);
+			AudioManager.GetInstance().SetGlobalVolume(1.0f);
 			PlayerInfo.SharedInstance().FreeLollies(FreeStuffs.freeCandies);
 		}
 	}

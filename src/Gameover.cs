@@ -95,30 +95,32 @@ public class Gameover: UI
 	{
 		// Candies are folded into the score: a score of 2000 with 12 candies at 100 each gives
 		// 3200.
-		totalScore = PlayerInfo.SharedInstance().score + PlayerInfo.SharedInstance().GetLollies() * lollyValue;
+		totalScore = PlayerInfo.SharedInstance().score + PlayerInfo.SharedInstance().existingCandies * lollyValue;
 		
 		// updates with score
 		PlayerInfo.SharedInstance().UpdateGameInfoWithoutLollies(totalScore);
 		
 		// update the most lollies from last gameplay
 		PlayerInfo.SharedInstance().CollectedMostCandies(PlayerInfo.SharedInstance().existingCandies);
+
+		guiScore = DrawText(UTFToString.TEXT_SCORE, PlayerInfo.SharedInstance().score, position);
+		guiLollies = DrawText(UTFToString.TEXT_CANDIES, lollyCountingCount, position - positionOffset);
 	}
 	
 	void Update()
 	{
-		// Counts up 100 per frame. It lands exactly on totalScore only while lollyValue is a
-		// multiple of 100; otherwise it stops at the first step past it.
+		// Counts up 100 per frame and stops at totalScore.
 		if( PlayerInfo.SharedInstance().score < totalScore)
 		{
-			PlayerInfo.SharedInstance().score += 100;
+			PlayerInfo.SharedInstance().score = Mathf.Min(PlayerInfo.SharedInstance().score + 100, totalScore);
 			guiScore.text = UTFToString.TEXT_SCORE + PlayerInfo.SharedInstance().score;
 		}
 		
 		if( lollyCountingCount < PlayerInfo.SharedInstance().existingCandies)
 		{
-			// Steps by increment, dropping to steps of 1 once lolliesCount is within increment of
-			// the counter.
-			if(PlayerInfo.SharedInstance().lolliesCount - lollyCountingCount < increment)
+			// Steps by increment, dropping to steps of 1 once existingCandies is within increment
+			// of the counter.
+			if(PlayerInfo.SharedInstance().existingCandies - lollyCountingCount < increment)
 			{
 				lollyCountingCount += 1;
 			}

@@ -36,8 +36,27 @@ public class InputManager : MonoBehaviour
 		CheckMouseButtonState();
 	}
 	
+	/// <summary>
+	/// Hands the player a move every frame: a mouse drag (pressed, then released) measured in
+	/// tenths of the screen, so the handler's 0.3 and 0.9 thresholds apply; zero without a drag.
+	/// </summary>
 	public void ProcessMouseInput()
 	{
+		Vector3 drag = Vector3.zero;
+		if (Input.GetMouseButton(0))
+		{
+			if (!isLeftButtonDown)
+			{
+				isLeftButtonDown = true;
+				posMouseLast = Input.mousePosition;
+			}
+		}
+		else if (isLeftButtonDown)
+		{
+			isLeftButtonDown = false;
+			drag = Input.mousePosition - posMouseLast;
+		}
+		playerController.OnMoveInput(new MoveEvent(drag.x * 10f / screenSize.x, drag.y * 10f / screenSize.y));
 	}
 	
 	public void ProcessTouchInput()
@@ -81,7 +100,7 @@ public class InputManager : MonoBehaviour
 				{
 					angle = 90;
 				}
-				else if(angle > 135 && angle < 220)
+				else if(angle > 135 && angle < 225)
 				{
 					angle = 180;
 				}

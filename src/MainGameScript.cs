@@ -83,6 +83,7 @@ public class MainGameScript : MonoBehaviour
 		Road road = currentRoad.GetComponent<Road>();
 
 		//Setting up the next road after this road
+		nextRoad = road.nextRoad.gameObject;
 		nextRoad.SetActive(true);
 
         //***********POWERUP MANAGER CODE********//

@@ -92,9 +92,8 @@ public class Monster : MonoBehaviour {
 
 	// Hack to move monster to player away from player when he collides on collision otherwise
 	public void MoveAwayFromTarget() {
-		// This expression simplifies to forward * offset * 2, a point near the world origin rather
-		// than near the runner.
-		Vector3 endPos = target.transform.position - ((target.transform.position - target.transform.forward * offset * 2));
+		// Two offsets behind the runner.
+		Vector3 endPos = target.transform.position - target.transform.forward * offset * 2;
 		transform.position = Vector3.Lerp (transform.position, endPos, moveDamping * Time.deltaTime);
 	}
 	#endregion

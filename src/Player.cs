@@ -1,8 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty MonoBehaviour; attaching it adds no fields and runs no code.
+/// Root of the player; candies send AddCandies to it when its collider eats them.
 /// </summary>
 public class Player : MonoBehaviour
 {
+	void AddCandies(int candies)
+	{
+		PlayerInfo.SharedInstance().lolliesCount += candies;
+	}
 }

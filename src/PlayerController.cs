@@ -581,12 +581,12 @@ public class PlayerController : MonoBehaviour
 
 	private void Slide()
 	{
+		if(Time.time - lastSlideTime < timeGapBetweenJumpsAndSlides)	return;
+		
 		if(slideEffect)
 			slideEffect.SetActive(true);
 		
 		AudioManager.GetInstance().PlaySoundOnce(sfxSlide);
-		
-		if(Time.time - lastSlideTime < timeGapBetweenJumpsAndSlides)	return;
 		
 		Animator.SetBool("IsJumpInProgress", false);
 		
@@ -744,6 +744,7 @@ public class PlayerController : MonoBehaviour
 		else
 		{
 			var dist 					= speed * Time.deltaTime;
+			if(hasSlowedDown) dist *= slowDownFactor;
 			currentDistanceCovered		+= dist;
 			// Segments are indexed as [nextWaypointIndex-2] → [nextWaypointIndex-1], so index 2
 			// means the segment from waypoint 0 to 1.

@@ -216,12 +216,11 @@ public class PlayerInfo
 	}
 
 	/// <summary>
-	/// Strict comparison, so exactly 100 candies for a 100 price returns false, unlike
-	/// hasEnoughLolly.
+	/// Same test as hasEnoughLolly, but deducts nothing.
 	/// </summary>
 	public bool hasEnoughLollyWithPrompt(int lollyRequire)
 	{
-		return totalLollies > lollyRequire;
+		return totalLollies >= lollyRequire;
 	}
 
 	public void FreeLollies(int extraCandies)

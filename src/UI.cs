@@ -215,6 +215,7 @@ public abstract class UI : MonoBehaviour {
 	/// </summary>
 	protected void DrawWIP()
 	{
+		DrawPageTitle("Work in progress", TextAnchor.MiddleCenter, titleFontSize, Color.white, new Vector2(Screen.width * 0.5f, Screen.height * 0.3f));
 	}
 
 	/// <summary>

@@ -110,7 +110,7 @@ public class WorldManager : MonoBehaviour
         // Parked at y -50000 and hidden so it can be reused rather than built during play.
         tunnelClone = Instantiate (tunnel, new Vector3 (0, -50000, 0), Quaternion.identity) as GameObject;
         tunnelClone.transform.parent = this.RoadSpawnner;
-        tunnel.SetActive (false);
+        tunnelClone.SetActive (false);
     }
 
     void GenerateAllRoads ()
@@ -270,6 +270,7 @@ public class WorldManager : MonoBehaviour
 
     void SetTunnelMaterial ()
     {
+        tunnelClone.GetComponent<TunnelTexture> ().SetTunnelTexture ((int)worldType);
     }
 
 }
