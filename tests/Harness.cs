@@ -25,6 +25,22 @@ public sealed class Run : IDisposable
 		Session.Boot(scene, Data, seed, output);
 	}
 
+	// A run that stages its own objects in a scene of their own, as no scene holds them.
+	public static Run Bench(Action build)
+	{
+		Run run = new Run("credits");
+		Engine.RegisterScene("Bench", build);
+		Engine.LoadNow("Bench");
+		Session.Frames(1);
+		return run;
+	}
+
+	// Starts the program again on the same saved data.
+	public void Reboot(string scene)
+	{
+		Session.Boot(scene, Data, 1, output);
+	}
+
 	public string Output { get { return output.ToString(); } }
 	public string[] Lines { get { return Output.Split('\n').Select(l => l.TrimEnd('\r')).ToArray(); } }
 	public string Scene { get { return Engine.LoadedScene; } }

@@ -19,6 +19,7 @@ public class RunTests
 			RoadSpawnner spawner = Run.Find<RoadSpawnner>();
 			Assert.Equal(140f, spawner.NextRoad.transform.position.z, 2);
 			Assert.Null(Run.Named("HomeRoad"));
+			Assert.Null(Run.Named("Tunnel(Clone)"));
 			GameObject first = spawner.CurrentRoad;
 			run.Do("wait 4.3");
 			Assert.Same(first, spawner.CurrentRoad);
