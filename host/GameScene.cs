@@ -342,9 +342,15 @@ namespace Host
 			return obstacle;
 		}
 
-		static Obstacle Hurdle() { return Asset(Solid<Obstacle>("Hurdle", "Obstacle", Constants.ObstacleFunction.JUMP, false, new Vector3(2.5f, 1, 1)).gameObject).GetComponent<Obstacle>(); }
-		static Obstacle Bar() { return Asset(Solid<Obstacle>("Bar", "Obstacle", Constants.ObstacleFunction.SLIDE, false, new Vector3(2.5f, 1.2f, 1), 1.3f).gameObject).GetComponent<Obstacle>(); }
-		static Obstacle Puddle() { return Asset(Solid<Obstacle>("Puddle", "Obstacle", Constants.ObstacleFunction.NONE, true, new Vector3(2.5f, 0.5f, 2)).gameObject).GetComponent<Obstacle>(); }
+		static T Pooled<T>(T obstacle) where T : Obstacle
+		{
+			Asset(obstacle.gameObject);
+			return obstacle;
+		}
+
+		static Obstacle Hurdle() { return Pooled(Solid<Obstacle>("Hurdle", "Obstacle", Constants.ObstacleFunction.JUMP, false, new Vector3(2.5f, 1, 1))); }
+		static Obstacle Bar() { return Pooled(Solid<Obstacle>("Bar", "Obstacle", Constants.ObstacleFunction.SLIDE, false, new Vector3(2.5f, 1.2f, 1), 1.3f)); }
+		static Obstacle Puddle() { return Pooled(Solid<Obstacle>("Puddle", "Obstacle", Constants.ObstacleFunction.NONE, true, new Vector3(2.5f, 0.5f, 2))); }
 
 		// The obstacle manager prefab, with the obstacles of each world.
 		static ObstacleManager Obstacles()
@@ -375,7 +381,7 @@ namespace Host
 			Icicle icicle = Solid<Icicle>("Icicle", "Obstacle", Constants.ObstacleFunction.SLIDE, false, new Vector3(1, 1, 1), 2.2f);
 			icicle.poleGO = Asset(Visible(new GameObject("IciclePole")));
 
-			foreach (Obstacle o in new Obstacle[] { stream, river, tree, cactus, vulture, penguins, icicle }) Asset(o.gameObject);
+			foreach (Obstacle o in new Obstacle[] { stream, river, tree, cactus, vulture, penguins, icicle }) Pooled(o);
 
 			ObstacleManager manager = new GameObject("ObstacleManager").AddComponent<ObstacleManager>();
 			manager.obstacleCountrySide = new[] { Hurdle(), Bar(), Puddle() };

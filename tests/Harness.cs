@@ -6,7 +6,6 @@ using System.Xml;
 using Host;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 // The scripts keep state in statics, so tests run one at a time, each from a fresh boot.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

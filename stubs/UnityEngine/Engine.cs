@@ -149,6 +149,7 @@ namespace UnityEngine
 			ForEach("LateUpdate");
 			RunTriggers();
 			RunDestroys();
+			// What this frame made starts before it is first seen.
 			RunStarts();
 			RunVisibility();
 			gui = new List<GuiItem>();
