@@ -364,6 +364,8 @@ namespace Host
 			Obstacle river = Solid<Obstacle>("River", "River", Constants.ObstacleFunction.NONE, false, new Vector3(2.5f, 0.3f, 3));
 			Obstacle tree = Solid<Obstacle>("FallenTree", "EnvironmentObstacle", Constants.ObstacleFunction.NONE, false, new Vector3(2.5f, 1, 1));
 			tree.gameObject.AddComponent<EnvironmentObstacles>().canSlowDown = false;
+			Obstacle mud = Solid<Obstacle>("Mud", "EnvironmentObstacle", Constants.ObstacleFunction.NONE, false, new Vector3(2.5f, 0.5f, 2));
+			mud.gameObject.AddComponent<EnvironmentObstacles>();
 
 			Obstacle cactus = Hazard<Obstacle>("Cactus", "Obstacle", Constants.ObstacleFunction.JUMP, false);
 			GameObject arm = Child(cactus.gameObject, "CactusArm", Vector3.zero);
@@ -381,11 +383,14 @@ namespace Host
 			Icicle icicle = Solid<Icicle>("Icicle", "Obstacle", Constants.ObstacleFunction.SLIDE, false, new Vector3(1, 1, 1), 2.2f);
 			icicle.poleGO = Asset(Visible(new GameObject("IciclePole")));
 
-			foreach (Obstacle o in new Obstacle[] { stream, river, tree, cactus, vulture, penguins, icicle }) Pooled(o);
+			foreach (Obstacle o in new Obstacle[] { stream, river, tree, mud, cactus, vulture, penguins, icicle }) Pooled(o);
 
 			ObstacleManager manager = new GameObject("ObstacleManager").AddComponent<ObstacleManager>();
-			manager.obstacleCountrySide = new[] { Hurdle(), Bar(), Puddle() };
-			manager.obstacleDeepForest = new[] { stream, river, tree, Hurdle() };
+			// The slowing obstacles are listed twice, so a second slip can come while the monster
+			// chases.
+			Obstacle puddle = Puddle();
+			manager.obstacleCountrySide = new[] { Hurdle(), Bar(), puddle, puddle, mud, mud };
+			manager.obstacleDeepForest = new[] { stream, stream, river, tree, Hurdle() };
 			manager.obstacleDesert = new[] { vulture, cactus, Bar() };
 			manager.obstacleSnow = new[] { penguins, icicle, Hurdle() };
 			Asset(manager.gameObject);

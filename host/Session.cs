@@ -99,6 +99,11 @@ namespace Host
 					case "online":
 						Engine.SetOnline(w[0] == "online");
 						break;
+					case "background":
+					case "foreground":
+						Engine.ApplicationPause(w[0] == "background");
+						Frames(1);
+						break;
 					case "screen":
 						PrintScreen();
 						break;

@@ -20,7 +20,7 @@ public class FreezeRotation : MonoBehaviour {
 
 	void LateUpdate() 
 	{
-		// Reassigns the transform's own current rotation each late update.
-		transform.rotation = new Quaternion (transform.rotation.x, transform.rotation.y, transform.rotation.z, transform.rotation.w);
+		// Gives back the camera rotation captured on wake each late update.
+		transform.rotation = rotation;
 	}
 }

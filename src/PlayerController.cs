@@ -521,8 +521,9 @@ public class PlayerController : MonoBehaviour
 
 	private void Jump()
 	{
-		// Jumps need 0.2 s since the last landing. JumpOnHelper has no such gap.
-		if(Time.time - lastJumpTime < timeGapBetweenJumpsAndSlides) return;
+		// Jumps need no jump or slide in progress and 0.2 s since the last landing. JumpOnHelper
+		// has no such checks.
+		if(isJumpInProgress || isSlideInProgress || Time.time - lastJumpTime < timeGapBetweenJumpsAndSlides) return;
 		
 		AudioManager.GetInstance().PlaySoundOnce(sfxJump);
 
@@ -581,7 +582,7 @@ public class PlayerController : MonoBehaviour
 
 	private void Slide()
 	{
-		if(Time.time - lastSlideTime < timeGapBetweenJumpsAndSlides)	return;
+		if(isSlideInProgress || isJumpInProgress || Time.time - lastSlideTime < timeGapBetweenJumpsAndSlides)	return;
 		
 		if(slideEffect)
 			slideEffect.SetActive(true);
@@ -969,7 +970,7 @@ public class PlayerController : MonoBehaviour
 		// the shop scene loads.
 		if(PlayerInfo.SharedInstance().totalLollies < saveMeCost)
 		{
-		int newScore = PlayerInfo.SharedInstance().score + PlayerInfo.SharedInstance().GetLollies() * 100;
+		int newScore = PlayerInfo.SharedInstance().score + PlayerInfo.SharedInstance().existingCandies * 100;
 			isSaveMeActive = false;
 			PlayerInfo.SharedInstance().UpdateGameInfoWithoutLollies(newScore);
 			PlayerInfo.SharedInstance().CollectedMostCandies(PlayerInfo.SharedInstance().lolliesCount + PlayerInfo.SharedInstance().existingCandies);
@@ -982,9 +983,9 @@ public class PlayerController : MonoBehaviour
 		}
 		else
 		{
-			// If the player is inside a turn zone with no stored swipe, the open turn is taken at
-			// once, right first.
-			if(!turnLeftAtNextCollider && !turnRightAtNextCollider)
+			// If the player is inside a turn zone, the open turn is taken at once, right first. A
+			// swipe still stored there is one that was not honoured.
+			if(canTurnRightNow || canTurnLeftNow)
 			{
 				if(canTurnRightNow)
 				{

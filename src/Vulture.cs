@@ -39,7 +39,7 @@ public class Vulture : Obstacle {
 			}
 			//============
 
-			playerPositionOnActivation = playerController.transform.position;	// store player position
+			if (bHasPlayedClipOnce == false) playerPositionOnActivation = playerController.transform.position;	// store player position once, on activation
 
 			if (bHasPlayedClipOnce == false) {
 				bHasPlayedClipOnce = true;

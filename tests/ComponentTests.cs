@@ -394,16 +394,17 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void FreezeRotationKeepsTheRotationItHas()
+	public void FreezeRotationHoldsTheCameraRotationWhileItsParentTurns()
 	{
 		using (Run run = Run.Bench(() =>
 		{
-			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-			Make("Frozen", Vector3.zero).AddComponent<FreezeRotation>().transform.rotation = Quaternion.Euler(0, 30, 0);
+			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().transform.rotation = Quaternion.Euler(0, 20, 0);
+			Make("Frozen", Vector3.zero, Make("Parent", Vector3.zero)).AddComponent<FreezeRotation>();
 		}))
 		{
+			Run.Named("Parent").transform.rotation = Quaternion.Euler(0, 90, 0);
 			run.Do("wait 0.1");
-			Assert.Equal(30f, Run.Named("Frozen").transform.eulerAngles.y, 3);
+			Assert.Equal(20f, Run.Named("Frozen").transform.eulerAngles.y, 3);
 			run.NoErrors();
 		}
 	}

@@ -20,7 +20,7 @@ public sealed class Run : IDisposable
 	{
 		Directory.CreateDirectory(Data);
 		if (saved.Length > 0)
-			File.WriteAllText(Path.Combine(Data, "save.xml"), "<CandyWorldRun>" + string.Concat(saved.Select(s => $"<{s.key}>{s.value}</{s.key}>")) + "</CandyWorldRun>");
+			File.WriteAllText(Path.Combine(Data, "save.xml"), "<save>" + string.Concat(saved.Select(s => $"<{s.key}>{s.value}</{s.key}>")) + "</save>");
 		Session.Boot(scene, Data, seed, output);
 	}
 

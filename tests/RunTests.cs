@@ -59,6 +59,59 @@ public class RunTests
 		}
 	}
 
+	// A swipe the wrong way is stored and never honoured; the respawn takes the open turn.
+	[Fact]
+	public void ASaveMeAtADeadEndTakesTheOpenTurnWhateverSwipeIsStored()
+	{
+		using (Run run = Play.Start(1, ("totalLollies", 3000)))
+		{
+			Play.NextRoads("LeftTurn");
+			Assert.True(Play.Until(() => Play.Runner.canTurnLeftNow, 6f));
+			run.Do("swipe right");
+			Assert.True(Play.Until(() => Play.Dying, 3f));
+			run.Do("tap 216 460", "wait 1.5");
+			Assert.False(Play.Dying);
+			Assert.True(Play.Runner.transform.position.x < -15f);
+			run.NoErrors();
+		}
+	}
+
+	[Fact]
+	public void SlidingUnderAVultureLeavesItBehindForTheCornerAfter()
+	{
+		using (Run run = Play.Start())
+		{
+			Play.NextRoads("LeftTurn");
+			Assert.True(Play.Until(() => Play.Runner.transform.position.z > 70f, 4f));
+			Play.Ahead(Play.Prefab("Vulture"), 10f);
+			run.Do("swipe down");
+			Assert.True(Play.Until(() => Play.Runner.canTurnLeftNow, 4f));
+			run.Do("swipe left", "wait 1.5");
+			Assert.False(Play.Dying);
+			Assert.True(Play.Runner.transform.position.x < -15f);
+			run.NoErrors();
+		}
+	}
+
+	// Touch swipes and the I and K keys make the drag handler's check: no jump or slide starts
+	// while one is in progress.
+	[Fact]
+	public void ASecondJumpOrSlideWaitsForTheFirstToEnd()
+	{
+		using (Run run = Play.Start())
+		{
+			CapsuleCollider body = Play.Runner.GetComponent<CapsuleCollider>();
+			float height = body.height;
+			run.Do("swipe down", "wait 0.2", "swipe down", "key K", "wait 2");
+			Assert.Equal(height, body.height);
+			run.Do("swipe up", "wait 0.3");
+			float y = Play.Runner.transform.position.y;
+			run.Do("swipe up", "key I");
+			Assert.True(Play.Runner.transform.position.y > y - 0.1f);
+			run.NoErrors();
+		}
+	}
+
 	[Fact]
 	public void AMissedTurnDiesAtTheDeadEnd()
 	{
@@ -215,6 +268,34 @@ public class RunTests
 		}
 	}
 
+	// In a run on seed 284, turning at each corner and nothing else, the runner slips on mud (a
+	// slowing environment obstacle), later on a puddle, and on a second puddle while the monster
+	// still chases, which ends the run.
+	[Fact]
+	public void ASlowingEnvironmentObstacleAndASecondSlipAreMetInPlay()
+	{
+		using (Run run = new Run("Game", 284))
+		{
+			string met = "";
+			bool slowed = false;
+			while (!Play.Dying && Time.time < 30f)
+			{
+				Play.Runner.canAutoTurn = true;
+				Play.Frames(1);
+				bool slipped = (bool)Run.Field(Play.Runner, "hasSlowedDown") && !slowed;
+				slowed = (bool)Run.Field(Play.Runner, "hasSlowedDown");
+				if (slipped || Play.Dying)
+				{
+					Vector3 at = Play.Runner.transform.position;
+					met += " " + Engine.ActiveObjects.Where(go => go.GetComponent<Obstacle>() != null).OrderBy(go => Vector3.Distance(go.transform.position, at)).First().name;
+				}
+			}
+			Assert.Equal(" Mud(Clone) Puddle(Clone) Puddle(Clone)", met);
+			Assert.True(Play.Dying);
+			run.NoErrors();
+		}
+	}
+
 	[Fact]
 	public void SaveMeCostsDoubleEachTimeAndTheFourthDeathEndsTheRun()
 	{
@@ -246,10 +327,15 @@ public class RunTests
 	{
 		using (Run run = Play.Start(1, ("totalLollies", candies)))
 		{
-			Play.Ahead(Play.Prefab("Hurdle"), 6f);
+			Play.Ahead(Play.CandyRow(), 5f, 0f, 1.25f);
+			Play.Ahead(Play.Prefab("Hurdle"), 12f);
 			Assert.True(Play.Until(() => Play.Dying, 3f));
+			int score = PlayerInfo.SharedInstance().score, held = PlayerInfo.SharedInstance().existingCandies;
+			Assert.True(held > 0);
 			run.Do(tap, "wait 0.1");
 			Assert.Equal(scene, run.Scene);
+			// Too few candies for Yes: each candy of the run adds 100 to the best score.
+			if (scene == "CandyShop") Assert.Equal(score + held * 100, PlayerInfo.SharedInstance().bestScore);
 		}
 	}
 
@@ -270,6 +356,22 @@ public class RunTests
 			Assert.Equal(1f, Time.timeScale);
 			run.Do("wait 0.5", "tap 630 975", "tap 384 628", "wait 0.1");
 			Assert.Equal("MainMenu", run.Scene);
+			run.NoErrors();
+		}
+	}
+
+	[Fact]
+	public void LeavingTheAppPausesTheRunAndComingBackWaitsForResume()
+	{
+		using (Run run = Play.Start())
+		{
+			run.Do("background", "foreground");
+			float z = Play.Runner.transform.position.z;
+			run.Do("wait 1");
+			Assert.Equal(z, Play.Runner.transform.position.z);
+			Assert.Contains(run.Screen(), l => l.Contains("\"Resume\""));
+			run.Do("tap 384 388", "wait 0.5");
+			Assert.True(Play.Runner.transform.position.z > z + 10);
 			run.NoErrors();
 		}
 	}

@@ -179,13 +179,16 @@ namespace UnityEngine
 			}
 		}
 
-		static void ForEach(string message)
+		// The app going to the background (true) or coming back (false).
+		public static void ApplicationPause(bool pause) { ForEach("OnApplicationPause", pause); }
+
+		static void ForEach(string message, object arg = null)
 		{
 			int count = behaviours.Count;
 			for (int i = 0; i < count; i++)
 			{
 				MonoBehaviour b = behaviours[i];
-				if (b.started && b.enabledState && Live(b)) Call(b, message);
+				if (b.started && b.enabledState && Live(b)) Call(b, message, arg);
 			}
 		}
 
