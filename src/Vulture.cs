@@ -39,10 +39,9 @@ public class Vulture : Obstacle {
 			}
 			//============
 
-			if (bHasPlayedClipOnce == false) playerPositionOnActivation = playerController.transform.position;	// store player position once, on activation
-
 			if (bHasPlayedClipOnce == false) {
 				bHasPlayedClipOnce = true;
+				playerPositionOnActivation = playerController.transform.position;	// store player position once, on activation
 				if (clip) {
 					AudioManager.GetInstance().PlaySoundOnce(clip);
 				}

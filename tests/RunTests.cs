@@ -282,13 +282,13 @@ public class RunTests
 			{
 				Play.Runner.canAutoTurn = true;
 				Play.Frames(1);
-				bool slipped = (bool)Run.Field(Play.Runner, "hasSlowedDown") && !slowed;
-				slowed = (bool)Run.Field(Play.Runner, "hasSlowedDown");
-				if (slipped || Play.Dying)
+				bool slowedNow = (bool)Run.Field(Play.Runner, "hasSlowedDown");
+				if ((slowedNow && !slowed) || Play.Dying)
 				{
 					Vector3 at = Play.Runner.transform.position;
 					met += " " + Engine.ActiveObjects.Where(go => go.GetComponent<Obstacle>() != null).OrderBy(go => Vector3.Distance(go.transform.position, at)).First().name;
 				}
+				slowed = slowedNow;
 			}
 			Assert.Equal(" Mud(Clone) Puddle(Clone) Puddle(Clone)", met);
 			Assert.True(Play.Dying);
