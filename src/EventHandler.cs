@@ -94,8 +94,8 @@ public class EventHandler : MonoBehaviour {
 					break;
 				}
 				else {
-					// Subtracts one frame's deltaTime, though passes happen only every 2 seconds.
-					timersList[i] -= Time.deltaTime;
+					// Passes happen every delay seconds, so each takes that much off.
+					timersList[i] -= delay;
 				}
 			}
 		}

@@ -20,6 +20,14 @@ public class EventListner1 : MonoBehaviour {
 
 	}
 
+	// The events are static and outlive this object, so its handlers leave with it.
+	void OnDestroy()
+	{
+		EventHandler.Started -= test;
+		EventHandler.Updated -= OnUpdate;
+		EventHandler.Stopped -= OnStop;
+	}
+
 
 
 	//=========

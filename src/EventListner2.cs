@@ -19,6 +19,14 @@ public class EventListner2 : MonoBehaviour {
 
 	}
 
+	// The events are static and outlive this object, so its handlers leave with it.
+	void OnDestroy()
+	{
+		EventHandler.Started -= OnStart;
+		EventHandler.Updated -= OnUpdate;
+		EventHandler.Stopped -= OnStop;
+	}
+
 
 
 	//=========

@@ -19,6 +19,12 @@ public class EventListner3 : EventHandler {
 		textmesh = GetComponent<TextMesh>();
 	}
 
+	void OnDestroy(){
+		EventHandler.Started -= OnStart;
+		EventHandler.Updated -= OnUpdate;
+		EventHandler.Stopped -= OnStop;
+	}
+
 
 	void OnStart (GameObject go) 
 	{

@@ -140,7 +140,7 @@ public class Gameover: UI
 	
 	void OnGUI () {
 		
-		if(TransitionManager.Instance.showQuitDialog)
+		if(TransitionManager.Instance && TransitionManager.Instance.showQuitDialog)
 		{
 			return ;
 		}

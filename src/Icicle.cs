@@ -30,9 +30,8 @@ public class Icicle : Obstacle
 		
 		// The pole stays at ground level, y 0, below the icicle.
 		pole.transform.position = new Vector3(this.transform.position.x, 0, this.transform.position.z);
-		// Multiplies rather than sets, so each placement adds to the pole's current rotation;
-		// MoveOutOfView resets it to defaultRotation.
-		pole.transform.rotation *= this.transform.rotation;
+		// Set as in Start, from the icicle's rotation and the prefab's own.
+		pole.transform.rotation = this.transform.rotation * poleGO.transform.rotation;
 		StartCoroutine (MoveOutOfView ());
 	}
 

@@ -96,19 +96,19 @@ public class InputManager : MonoBehaviour
 				{
 					angle += 360;
 				}
-				if(angle > 45 && angle < 135)
+				if(angle >= 45 && angle < 135)
 				{
 					angle = 90;
 				}
-				else if(angle > 135 && angle < 225)
+				else if(angle >= 135 && angle < 225)
 				{
 					angle = 180;
 				}
-				else if(angle > 225 && angle < 315)
+				else if(angle >= 225 && angle < 315)
 				{
 					angle = 270;
 				}
-				else if(angle > 315 || angle < 45)
+				else if(angle >= 315 || angle < 45)
 				{
 					angle = 0;
 				}

@@ -107,7 +107,7 @@ public class Lolly : MonoBehaviour
             targetDir.Normalize();
         }
         // Dot of two unit vectors; above 0.975 means the directions are within roughly 13 degrees.
-        dif = GetDotProduct(target.transform.position.normalized, targetDir);
+        dif = GetDotProduct(target.transform.forward, targetDir);
 
         return (dif > 0.975f) ? true : false;
 

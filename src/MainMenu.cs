@@ -101,7 +101,7 @@ public class MainMenu : UI {
 	
 	void OnGUI () {
 		
-		if(TransitionManager.Instance.showQuitDialog)
+		if(TransitionManager.Instance && TransitionManager.Instance.showQuitDialog)
 		{
 			return ;
 		}

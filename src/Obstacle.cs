@@ -158,9 +158,8 @@ public class Obstacle : MonoBehaviour
             targetVector.Normalize();
         }
 
-        // Compares against the player's normalized world position, not the player's facing, so the
-        // result depends on where the player sits relative to the origin.
-        float dotProductForPlayer = GetDotProduct(playerController.transform.position.normalized, targetVector);
+        // Compares against the player's facing.
+        float dotProductForPlayer = GetDotProduct(playerController.transform.forward, targetVector);
 		return dotProductForPlayer > 0.975f;
     }
 
@@ -170,7 +169,7 @@ public class Obstacle : MonoBehaviour
             targetVector.Normalize();
         }
 
-        float dotProductForVector = GetDotProduct(targetVector.normalized, transform.position.normalized);
+        float dotProductForVector = GetDotProduct(targetVector.normalized, _playerController.transform.forward);
 		return dotProductForVector > 0.75f;
     }
 

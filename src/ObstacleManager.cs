@@ -81,18 +81,19 @@ public class ObstacleManager : MonoBehaviour {
 		obstaclesStackList.Clear ();
 		int tempIndex = 0;
 		foreach (Obstacle _obstacle in _obstacles) {
-			// A skipped entry does not advance tempIndex, so later entries would be read from the
-			// wrong slot.
-			if (!_obstacles[tempIndex].gameObject) {
+			// An entry without a game object is skipped; tempIndex counts the copies made, and
+			// the stack is cut to them below so no slot stays empty.
+			if (!_obstacle.gameObject) {
 				continue;
 			}
 			_obstacle.isInUse = false;
 			// New instances are parked at height 99999 out of view until placed.
-			GameObject temp = Instantiate (_obstacles [tempIndex].gameObject, new Vector3(0,99999,0), Quaternion.identity * _obstacles [tempIndex].transform.rotation) as GameObject;
+			GameObject temp = Instantiate (_obstacle.gameObject, new Vector3(0,99999,0), Quaternion.identity * _obstacle.transform.rotation) as GameObject;
 			obstaclesStack [tempIndex] = temp;
 			RefillObstacleList(temp);
 			tempIndex++;
 		}
+		System.Array.Resize (ref obstaclesStack, tempIndex);
 	}
 
 	/// <summary>

@@ -66,6 +66,12 @@ public class Options : UI
 		Twitter.instance.OnCallBack += new OpenPlatformBase.CallBack(onUpdateReturn);
 	}
 	
+	// Twitter.instance outlives the page, so the handler leaves with it.
+	void OnDestroy()
+	{
+		Twitter.instance.OnCallBack -= new OpenPlatformBase.CallBack(onUpdateReturn);
+	}
+	
 	void OnGUI()
 	{
 		if(TransitionManager.Instance.showQuitDialog)

@@ -206,8 +206,8 @@ public class PlayerController : MonoBehaviour
 		
 		if (FontSize.Length > 0)
 		{
-			// Heights of 400 or less, or above 2050, pick no font, and the labels keep the
-			// default. FontSize needs five entries to cover every band.
+			// Heights of 400 or less pick no font, and the labels keep the default. FontSize needs
+			// five entries to cover every band.
 			if(Screen.height > 400 && Screen.height < 700)
 			{
 				font = FontSize[0];
@@ -224,7 +224,7 @@ public class PlayerController : MonoBehaviour
 			{
 				font = FontSize[3];
 			}
-			else if(Screen.height > 1920 && Screen.height <=2050)
+			else if(Screen.height > 1920)
 			{
 				font = FontSize[4];
 			}
@@ -765,6 +765,7 @@ public class PlayerController : MonoBehaviour
 						break;
 				   }
 				   nextWaypointIndex++;
+				   mag					= (waypoint[nextWaypointIndex-1].position - waypoint[nextWaypointIndex - 2].position).magnitude;
 				}
 				
 				currentDirection		= (waypointLeft[nextWaypointIndex-1].position - waypointLeft[nextWaypointIndex - 2].position).normalized;
@@ -1047,6 +1048,8 @@ public class PlayerController : MonoBehaviour
 
 	private void OnGameover()
 	{
+		// WaitForGameover set the time scale to 0, and it outlives the scene load.
+		Time.timeScale = 1f;
 		isSaveMeActive = false;
 		PlayerInfo.SharedInstance().existingCandies += PlayerInfo.SharedInstance().lolliesCount;
 

@@ -46,8 +46,8 @@ public class RoadScript : MonoBehaviour
 			Quaternion lowerRot2;
 			lowerRot2 = Path[i].rotation * lowerRot;
 			
-			float currentAngle = Mathf.Atan2(thisRot.x, thisRot.z) * Mathf.Rad2Deg;
-			float prevAngle = Mathf.Atan2(lowerRot2.x, lowerRot2.z) * Mathf.Rad2Deg;
+			float currentAngle = Mathf.Atan2((thisRot * Vector3.forward).x, (thisRot * Vector3.forward).z) * Mathf.Rad2Deg;
+			float prevAngle = Mathf.Atan2((lowerRot2 * Vector3.forward).x, (lowerRot2 * Vector3.forward).z) * Mathf.Rad2Deg;
 	
 			// Signed shortest difference in degrees, always within -180 to 180, so a 350 to 10
 			// pair gives 20 rather than -340.

@@ -256,11 +256,12 @@ public class RoadSpawnner : MonoBehaviour
 
 	GameObject GetNextRoad()
 	{
-		// The int overload of Random.Range excludes the max, so the last road can only be chosen
-		// via the +1 step below. With 4 roads, 0..2 is drawn and a repeat of 2 becomes 3.
+		// The int overload of Random.Range excludes the max, so one of Length - 1 values is drawn;
+		// draws from the last road's index up step over it, so each other road is equally likely.
+		// With 4 roads and road 1 last, 0..2 gives 0, 2 or 3.
 		int randomInt = Random.Range(0, currentRoadArray.Length - 1);
 		// Avoids picking the same road twice in a row when there is more than one road.
-		if(randomInt == roadIndex)
+		if(randomInt >= roadIndex)
 		{
 			randomInt = (randomInt + 1) % currentRoadArray.Length;
 		}

@@ -68,8 +68,7 @@ public class  SettingsMenu: UI {
 	//Selects the font after checking screen size.
 	protected override void SelectFont()
 	{
-		// Heights of 400 or less, or above 2050, match no branch and keep the inherited font
-		// settings.
+		// Heights of 400 or less match no branch and keep the inherited font settings.
 		if(Screen.height > 400 && Screen.height < 700)
 		{
 			font = FontSize[0];
@@ -98,7 +97,7 @@ public class  SettingsMenu: UI {
 			_fontSize = 46;
 			isiPad4 = false;
 		}
-		else if(Screen.height > 1920 && Screen.height <= 2050)
+		else if(Screen.height > 1920)
 		{
 			font = FontSize[4];
 			titleFontSize = 60;

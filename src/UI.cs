@@ -68,9 +68,9 @@ public abstract class UI : MonoBehaviour {
 		//iPhone 3G resolution is 320 x 480
 		if(Screen.height > 400 && Screen.height < 700)
 		{
-			// Heights of 400 or below, or above 2050, match no branch and leave font and
-			// titleFontSize unchanged, so a null font and a title size of 0 are possible; FontSize
-			// needs five entries for the highest branch.
+			// Heights of 400 or below match no branch and leave font and titleFontSize unchanged,
+			// so a null font and a title size of 0 are possible; FontSize needs five entries for
+			// the highest branch, which takes every height above 1920.
 			font = FontSize[0];
 			titleFontSize = 26;
 		}
@@ -94,7 +94,7 @@ public abstract class UI : MonoBehaviour {
 			titleFontSize = 54;
 		}
 		//iPad 3 high res resolution is 1536 x 2048
-		else if(Screen.height > 1920 && Screen.height <= 2050)
+		else if(Screen.height > 1920)
 		{
 			font = FontSize[4];
 			titleFontSize = 60;
@@ -106,9 +106,9 @@ public abstract class UI : MonoBehaviour {
 	/// </summary>
 	protected virtual void DrawBG()
 	{	
-		// Each call creates a new GameObject, replacing the reference set in Start without
-		// destroying the earlier object.
-		guiBG = new GameObject("guiBG").AddComponent<GUITexture>();
+		// Reuses the object made in Start, so a later call leaves no second background behind.
+		if(!guiBG)
+			guiBG = new GameObject("guiBG").AddComponent<GUITexture>();
 		guiBG.texture = BG;     //texture is a Texture
 		// Zero width and height with the inset at the screen centre leave the texture's own pixel
 		// size to decide what is shown.
@@ -185,6 +185,7 @@ public abstract class UI : MonoBehaviour {
         GUIText title = new GameObject("GUI " + _heading).AddComponent<GUIText>();
         title.anchor = _textAlignment;
         title.font = guiStyle.font;
+        title.fontSize = _fontSize;
         title.text = _heading;
         title.material.color = _color;
         title.pixelOffset = _pixelOffset;

@@ -178,6 +178,10 @@ public class ComponentTests
 			Assert.Contains("log: OnStart Called", run.Lines);
 			run.Do("wait 4.05");
 			Assert.Equal(new[] { "Count : 2.677", "Count : 1", "Count : 1" }, texts.Select(t => t.text));
+			// Each listener leaves the static events with its object.
+			foreach (TextMesh text in texts) Object.Destroy(text.gameObject);
+			run.Do("wait 0.1");
+			Assert.All(new[] { "Started", "Updated", "Stopped" }, name => Assert.Null(typeof(EventHandler).GetField(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)));
 		}
 	}
 

@@ -241,4 +241,34 @@ public class PageTests
 			Assert.Contains("quit", run.Lines);
 		}
 	}
+
+	// Opened with no TransitionManager, as when the scene is not reached from First_Screen.
+	[Theory]
+	[InlineData("MainMenu")]
+	[InlineData("Gameover")]
+	public void PagesThatAllowForNoTransitionManagerStillDrawTheirButtons(string scene)
+	{
+		using (Run run = new Run(scene))
+		{
+			UnityEngine.Object.Destroy(TransitionManager.Instance.gameObject);
+			TransitionManager.Instance = null;
+			run.Do("wait 0.1");
+			Assert.Contains(run.Screen(), l => l.StartsWith("button"));
+			run.NoErrors();
+		}
+	}
+
+	[Fact]
+	public void AScreenTallerThan2050TakesTheLargestFont()
+	{
+		using (Run run = new Run("credits"))
+		{
+			UnityEngine.Screen.SetResolution(1440, 2560, true);
+			UnityEngine.Engine.LoadNow("Options");
+			run.Do("wait 0.1");
+			UnityEngine.GUIText title = Run.Named("GUI Options").GetComponent<UnityEngine.GUIText>();
+			Assert.Equal("font_4", title.font.name);
+			Assert.Equal(75, title.fontSize);
+		}
+	}
 }

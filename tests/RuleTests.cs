@@ -113,4 +113,40 @@ public class RuleTests
 			Assert.InRange(Play.Runner.transform.position.z - monster.transform.position.z, 3f, 7f);
 		}
 	}
+
+	// A world's list with an entry that has lost its object: the others are still pooled and
+	// placed, and the next world change finds no empty slot.
+	[Fact]
+	public void AnObstacleEntryWithoutItsObjectLeavesTheOthersInPlay()
+	{
+		using (Run run = Play.Start())
+		{
+			ObstacleManager obstacles = ObstacleManager.SharedInstance;
+			Object.Destroy(obstacles.obstacleCountrySide[0].gameObject);
+			Play.Frames(1);
+			obstacles.UpdateObstacleStack(Constants.WorldType.COUNTRY_SIDE);
+			run.Do("wait 0.1");
+			Assert.Equal(5, Engine.ActiveObjects.Count(go => go.name.EndsWith("(Clone)") && go.GetComponent<Obstacle>() != null));
+			obstacles.UpdateObstacleStack(Constants.WorldType.COUNTRY_SIDE);
+			run.NoErrors();
+		}
+	}
+
+	// Each path node is turned to the yaw of the node after it.
+	[Fact]
+	public void ARoadTurnsItsPathNodesToTheYawOfTheLast()
+	{
+		Transform[] nodes = new Transform[3];
+		using (Run run = Run.Bench(() =>
+		{
+			RoadScript road = new GameObject("Road").AddComponent<RoadScript>();
+			for (int i = 0; i < 3; i++) nodes[i] = new GameObject("Node").transform;
+			nodes[1].rotation = Quaternion.Euler(0, 30, 0);
+			nodes[2].rotation = Quaternion.Euler(0, 90, 0);
+			road.Path = nodes;
+		}))
+		{
+			Assert.All(nodes, node => Assert.Equal(90f, node.eulerAngles.y, 2));
+		}
+	}
 }

@@ -268,13 +268,13 @@ public class RunTests
 		}
 	}
 
-	// In a run on seed 284, turning at each corner and nothing else, the runner slips on mud (a
-	// slowing environment obstacle), later on a puddle, and on a second puddle while the monster
-	// still chases, which ends the run.
+	// In a run on seed 401, turning at each corner and nothing else, the runner slips on mud (a
+	// slowing environment obstacle), later on a puddle, and on mud again while the monster still
+	// chases, which ends the run.
 	[Fact]
 	public void ASlowingEnvironmentObstacleAndASecondSlipAreMetInPlay()
 	{
-		using (Run run = new Run("Game", 284))
+		using (Run run = new Run("Game", 401))
 		{
 			string met = "";
 			bool slowed = false;
@@ -290,7 +290,7 @@ public class RunTests
 				}
 				slowed = slowedNow;
 			}
-			Assert.Equal(" Mud(Clone) Puddle(Clone) Puddle(Clone)", met);
+			Assert.Equal(" Mud(Clone) Puddle(Clone) Mud(Clone)", met);
 			Assert.True(Play.Dying);
 			run.NoErrors();
 		}
@@ -334,6 +334,7 @@ public class RunTests
 			Assert.True(held > 0);
 			run.Do(tap, "wait 0.1");
 			Assert.Equal(scene, run.Scene);
+			Assert.Equal(1f, Time.timeScale);
 			// Too few candies for Yes: each candy of the run adds 100 to the best score.
 			if (scene == "CandyShop") Assert.Equal(score + held * 100, PlayerInfo.SharedInstance().bestScore);
 		}

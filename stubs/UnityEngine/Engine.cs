@@ -81,6 +81,7 @@ namespace UnityEngine
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Application.persistentDataPath = dataPath;
 			AudioListener.volumeValue = 1f;
+			Screen.SetResolution(768, 1024, true);
 			Random.seed = seed;
 		}
 
@@ -349,13 +350,17 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 				{
 					if (c is AudioSource) ((AudioSource)c).Stop();
+					if (c is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy");
 					c.destroyed = true;
 				}
 				Transform parent = go.transform.parentTransform;
 				if (!ReferenceEquals(parent, null)) parent.children.Remove(go.transform);
 			}
 			else if (component != null && !(component is Transform))
+			{
+				if (component is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy");
 				component.go.components.Remove(component);
+			}
 			obj.destroyed = true;
 		}
 

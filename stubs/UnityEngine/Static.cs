@@ -42,8 +42,15 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get { return 768; } }
-		public static int height { get { return 1024; } }
+		internal static int widthValue = 768, heightValue = 1024;
+		public static int width { get { return widthValue; } }
+		public static int height { get { return heightValue; } }
+
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			widthValue = width;
+			heightValue = height;
+		}
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
